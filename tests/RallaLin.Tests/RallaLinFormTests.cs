@@ -178,7 +178,7 @@ namespace DalraTo.Tests
         //The reference to an updated DLL as the update writes it into Config.xml
         private string Reference(string dll)
         {
-            return Path.Combine(Path.Combine(_dir, @"bin\Custom"), dll);
+            return Path.Combine(_dir, @"bin\Custom", dll);
         }
 
         //Serves an update package on 127.0.0.1, then opens and shows the form as Program does, which starts the update
