@@ -191,6 +191,7 @@ namespace DalraTo.Tests
                 package.AddEntry("SolraFen.BloodHound.dll", "SolraFen.BloodHound.dll");
                 package.Save(zip);
             }
+            byte[] update = zip.ToArray();
 
             var port = new TcpListener(IPAddress.Loopback, 0);
             port.Start();
@@ -205,7 +206,7 @@ namespace DalraTo.Tests
                     while (true)
                     {
                         HttpListenerContext context = _listener.GetContext();
-                        context.Response.OutputStream.Write(zip.ToArray(), 0, (int)zip.Length);
+                        context.Response.OutputStream.Write(update, 0, update.Length);
                         context.Response.Close();
                     }
                 }
@@ -270,7 +271,7 @@ namespace DalraTo.Tests
         //The worker has ended: the Cancel button no longer cancels
         private bool IsFinished
         {
-            get { return Find<Button>("_btnCancel").Tag is bool && (bool)Find<Button>("_btnCancel").Tag; }
+            get { return Find<Button>("_btnCancel").Tag is true; }
         }
     }
 }
