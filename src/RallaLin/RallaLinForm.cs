@@ -266,6 +266,7 @@ namespace DalraTo
         private string DownloadBloodhound(BackgroundWorker bw)
         {
             var ev = new ManualResetEvent(false);
+            var downloadArgs = new DownloadArgs(ev, bw);
 
             //Get our temp file path
             String tempPath = Path.Combine(System.IO.Path.GetTempPath(), "SiUpdate.zip");
@@ -275,7 +276,7 @@ namespace DalraTo
                 wc.DownloadProgressChanged += ReportDownloadProgress;
                 wc.DownloadFileCompleted += DownloadCompleted;
 
-	            wc.DownloadFileAsync(_downloadUri ?? new Uri(DOWNLOAD_URL), tempPath, new DownloadArgs(ev, bw));
+	            wc.DownloadFileAsync(_downloadUri ?? new Uri(DOWNLOAD_URL), tempPath, downloadArgs);
 
                 while (!ev.WaitOne(100))
                 {
@@ -283,6 +284,10 @@ namespace DalraTo
                         wc.CancelAsync();
                 }
             }
+
+            //A failed download is retried by our caller
+            if (downloadArgs.Error != null && !bw.CancellationPending)
+                throw downloadArgs.Error;
 
             // return the path to the download zip file
             return tempPath;
@@ -299,6 +304,7 @@ namespace DalraTo
         private void DownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
             DownloadArgs args = (DownloadArgs)e.UserState;
+            args.Error = e.Error;
             args.DownloadComplete.Set();
         }
 
@@ -493,10 +499,14 @@ namespace DalraTo
                 if (Custom_Path == null)
                     return;
 
+                //Every file of the update must stay inside the custom folder
+                string customFolder = Path.GetFullPath(Custom_Path).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
                 foreach (ZipEntry e in zip)
                 {
                     // remove current file 
-                    string path = Path.Combine(Custom_Path, e.FileName);
+                    string path = Path.GetFullPath(Path.Combine(Custom_Path, e.FileName));
+                    if (!path.StartsWith(customFolder, StringComparison.Ordinal))
+                        throw new InvalidDataException("The update holds a file outside NinjaTrader's custom folder: " + e.FileName);
                     if (File.Exists(path))
                         File.Delete(path);
 
@@ -659,6 +669,7 @@ namespace DalraTo
         {
             public ManualResetEvent DownloadComplete;
             public BackgroundWorker BackgroundWorker;
+            public Exception Error;
 
             public DownloadArgs(ManualResetEvent downloadComplete, BackgroundWorker backgroundWorker)
             {

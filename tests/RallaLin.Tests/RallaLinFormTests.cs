@@ -22,6 +22,8 @@ namespace DalraTo.Tests
         private readonly string _dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly HttpListener _listener = new HttpListener();
         private Process _ninjaTrader;
+        private string[] _entries = { "SolraFen.Common.dll", "SolraFen.BloodHound.dll" };
+        private int _failedDownloads;
         private RallaLinForm _form;
 
         //Each test starts with no NinjaTrader registry values
@@ -59,6 +61,33 @@ namespace DalraTo.Tests
             Assert.False(File.Exists(Path.Combine(_dir, "Indicator", "SiSwings.xml")));
             Assert.True(File.Exists(Path.Combine(_dir, "Indicator", "MyIndicator.xml")));
             AssertConfig("System.dll", Reference("SolraFen.Common.dll"), Reference("SolraFen.BloodHound.dll"));
+        }
+
+        [Fact]
+        public void FailedDownloadIsRetried()
+        {
+            Install(new string[0]);
+            _failedDownloads = 1;
+
+            Start();
+            PumpUntil(() => IsFinished);
+
+            Assert.Equal("Update completed successfully.", Status);
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(_dir, "bin", "Custom")).Length);
+        }
+
+        [Fact]
+        public void UpdateKeepsItsFilesInsideTheCustomFolder()
+        {
+            Install(new string[0]);
+            File.WriteAllText(Path.Combine(_dir, "bin", "SolraFen.BloodHound.dll"), "old");
+            _entries = new[] { "../SolraFen.BloodHound.dll" };
+
+            Start();
+            PumpUntil(() => IsFinished);
+
+            Assert.Equal("Update Failed: Could not copy files to NinjaTrader.", Status);
+            Assert.Equal("old", File.ReadAllText(Path.Combine(_dir, "bin", "SolraFen.BloodHound.dll")));
         }
 
         [Fact]
@@ -181,14 +210,14 @@ namespace DalraTo.Tests
             return Path.Combine(_dir, @"bin\Custom", dll);
         }
 
-        //Serves an update package on 127.0.0.1, then opens and shows the form as Program does, which starts the update
+        //Serves an update package of _entries on 127.0.0.1 (failing the first _failedDownloads requests), then opens and shows the form as Program does, which starts the update
         private void Start()
         {
             var zip = new MemoryStream();
             using (var package = new ZipFile())
             {
-                package.AddEntry("SolraFen.Common.dll", "SolraFen.Common.dll");
-                package.AddEntry("SolraFen.BloodHound.dll", "SolraFen.BloodHound.dll");
+                foreach (string entry in _entries)
+                    package.AddEntry(entry, entry);
                 package.Save(zip);
             }
             byte[] update = zip.ToArray();
@@ -206,7 +235,10 @@ namespace DalraTo.Tests
                     while (true)
                     {
                         HttpListenerContext context = _listener.GetContext();
-                        context.Response.OutputStream.Write(update, 0, update.Length);
+                        if (Interlocked.Decrement(ref _failedDownloads) >= 0)
+                            context.Response.StatusCode = 500;
+                        else
+                            context.Response.OutputStream.Write(update, 0, update.Length);
                         context.Response.Close();
                     }
                 }
