@@ -522,7 +522,7 @@ namespace DalraTo
             {
                 XElement xmlConfig = XElement.Load(configPath);
 
-                XElement referencesXmlArr = RemoveRefrences(xmlConfig, remLines);
+                RemoveRefrences(xmlConfig, remLines);
 
                 xmlConfig.Save(configPath);
             }
