@@ -232,7 +232,7 @@ namespace DalraTo
 
 			    try
 			    {
-				    RemoveChangedTemplatesAndDLLFiles();
+				    RemoveChangedTemplates();
 				    AddRefsToConfigFile(_strMainPath, _dllReferences);
 			    }
 			    catch (Exception e)
@@ -403,7 +403,7 @@ namespace DalraTo
         }
         
         //Removes all changed templates under a current NinjaTrader directory.
-        private void RemoveChangedTemplatesAndDLLFiles()
+        private void RemoveChangedTemplates()
         {
             //Templates for StratMenu
             string[] strategyTemplates = 
